@@ -1,0 +1,72 @@
+using System;
+using System.Reflection;
+using UnityEngine;
+
+// Plays the host's part: lays out the scene, plays frames, holds the axes and says when a trigger is left.
+public static class Host
+{
+    public static void Main()
+    {
+        var (farmer, ball, ballOnDog, dog) = Scene();
+        Play(3.1f);
+        PrintThrow(farmer);
+        Input.SetAxis("Vertical", 1);
+        Play(0.5f);
+        Debug.Log($"Dog at {dog.transform.position}, facing {dog.transform.forward}");
+        Thrown(farmer).SendMessage("OnTriggerExit", dog.GetComponent<Collider>());
+        Play(0.1f);
+        Debug.Log($"Farmer facing {farmer.transform.forward}");
+        Input.SetAxis("Vertical", -1);
+        Play(0.5f);
+        farmer.SendMessage("OnTriggerExit", ballOnDog.GetComponent<Collider>());
+        Play(3.1f);
+        PrintThrow(farmer);
+    }
+
+    static void PrintThrow(GameObject farmer) =>
+        Debug.Log($"Thrown ball at {Thrown(farmer).transform.position}, velocity {Thrown(farmer).GetComponent<Rigidbody>().velocity}");
+
+    // A fresh scene, with the serialized fields set as the editor would.
+    public static (GameObject farmer, GameObject ball, GameObject ballOnDog, GameObject dog) Scene()
+    {
+        PlayMode.Clear();
+        var hand = new GameObject("BallPosition");
+        hand.transform.position = new Vector3(0.5f, 1.5f, 10);
+        var ball = new GameObject("Ball");
+        ball.transform.position = hand.transform.position;
+        ball.AddComponent<Rigidbody>();
+        ball.AddComponent<Collider>();
+        var ballOnDog = new GameObject("BallOnDog") { tag = "BallOnDog" };
+        ballOnDog.AddComponent<Rigidbody>();
+        ballOnDog.AddComponent<Collider>();
+        Set(ball.AddComponent<BallMovement>(), "ballOnDog", ballOnDog);
+        var dog = new GameObject("Dog") { tag = "Dog" };
+        dog.AddComponent<PlayerMovement>();
+        dog.AddComponent<Collider>();
+        var farmer = new GameObject("Farmer");
+        farmer.transform.position = new Vector3(0, 0, 10);
+        var movement = farmer.AddComponent<FarmerMovement>();
+        Set(movement, "ballOnFarmer", ball);
+        Set(movement, "ballOnDog", ballOnDog);
+        Set(movement, "ballPosition", hand.transform);
+        return (farmer, ball, ballOnDog, dog);
+    }
+
+    // Plays frames at 50 a second.
+    public static void Play(float seconds)
+    {
+        for (int i = 0; i < Math.Round(seconds * 50); i++)
+        {
+            PlayMode.Frame(0.02f);
+        }
+    }
+
+    // The farmer's last thrown ball.
+    public static GameObject Thrown(GameObject farmer) => (GameObject)Field(farmer.GetComponent<FarmerMovement>(), "currentBall");
+
+    static void Set(object script, string name, object value) => script.GetType().GetField(name, Fields).SetValue(script, value);
+
+    static object Field(object script, string name) => script.GetType().GetField(name, Fields).GetValue(script);
+
+    const BindingFlags Fields = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+}
