@@ -1,8 +1,7 @@
-using System;
 using System.Reflection;
 using UnityEngine;
 
-// Plays the host's part: lays out the scene, plays frames, holds the axes and says when a trigger is left.
+// Plays the host's part: lays out the scene, plays frames, holds axes, says when a trigger is left.
 public static class Host
 {
     public static void Main()
@@ -10,13 +9,13 @@ public static class Host
         var (farmer, ball, ballOnDog, dog) = Scene();
         Play(3.1f);
         PrintThrow(farmer);
-        Input.SetAxis("Vertical", 1);
+        Input.axes["Vertical"] = 1;
         Play(0.5f);
         Debug.Log($"Dog at {dog.transform.position}, facing {dog.transform.forward}");
         Thrown(farmer).SendMessage("OnTriggerExit", dog.GetComponent<Collider>());
         Play(0.1f);
         Debug.Log($"Farmer facing {farmer.transform.forward}");
-        Input.SetAxis("Vertical", -1);
+        Input.axes["Vertical"] = -1;
         Play(0.5f);
         farmer.SendMessage("OnTriggerExit", ballOnDog.GetComponent<Collider>());
         Play(3.1f);
@@ -32,13 +31,8 @@ public static class Host
         PlayMode.Clear();
         var hand = new GameObject("BallPosition");
         hand.transform.position = new Vector3(0.5f, 1.5f, 10);
-        var ball = new GameObject("Ball");
-        ball.transform.position = hand.transform.position;
-        ball.AddComponent<Rigidbody>();
-        ball.AddComponent<Collider>();
-        var ballOnDog = new GameObject("BallOnDog") { tag = "BallOnDog" };
-        ballOnDog.AddComponent<Rigidbody>();
-        ballOnDog.AddComponent<Collider>();
+        var ball = Ball("Ball");
+        var ballOnDog = Ball("BallOnDog");
         Set(ball.AddComponent<BallMovement>(), "ballOnDog", ballOnDog);
         var dog = new GameObject("Dog") { tag = "Dog" };
         dog.AddComponent<PlayerMovement>();
@@ -52,21 +46,28 @@ public static class Host
         return (farmer, ball, ballOnDog, dog);
     }
 
+    static GameObject Ball(string name)
+    {
+        var ball = new GameObject(name) { tag = name };
+        ball.AddComponent<Rigidbody>();
+        ball.AddComponent<Collider>();
+        return ball;
+    }
+
     // Plays frames at 50 a second.
     public static void Play(float seconds)
     {
-        for (int i = 0; i < Math.Round(seconds * 50); i++)
+        for (float t = 0.01f; t < seconds; t += 0.02f)
         {
             PlayMode.Frame(0.02f);
         }
     }
 
     // The farmer's last thrown ball.
-    public static GameObject Thrown(GameObject farmer) => (GameObject)Field(farmer.GetComponent<FarmerMovement>(), "currentBall");
+    public static GameObject Thrown(GameObject farmer) =>
+        (GameObject)typeof(FarmerMovement).GetField("currentBall", Fields).GetValue(farmer.GetComponent<FarmerMovement>());
 
     static void Set(object script, string name, object value) => script.GetType().GetField(name, Fields).SetValue(script, value);
-
-    static object Field(object script, string name) => script.GetType().GetField(name, Fields).GetValue(script);
 
     const BindingFlags Fields = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 }

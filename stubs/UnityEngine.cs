@@ -1,4 +1,4 @@
-// Stands in for the Unity engine (no physics, rendering or input device): what src/ calls and a host needs.
+// Stands in for the Unity engine: no physics, rendering or input device.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -43,17 +43,12 @@ public class Object
 
     public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
     {
-        var copy = new GameObject(original.name) { tag = original.tag };
-        copy.SetActive(original.activeSelf);
+        var copy = new GameObject(original.name) { tag = original.tag, activeSelf = original.activeSelf };
         copy.transform.position = position;
         foreach (var c in original.components.Where(c => c is not Transform))
         {
             var k = (Component)c.MemberwiseClone();
             k.gameObject = copy;
-            if (k is MonoBehaviour m)
-            {
-                m.started = false;
-            }
             copy.components.Add(k);
         }
         return copy;
@@ -73,7 +68,7 @@ public class GameObject : Object
     internal List<Component> components = new();
     public string name;
     public string tag;
-    public bool activeSelf { get; private set; } = true;
+    public bool activeSelf { get; internal set; } = true;
     public Transform transform;
 
     public GameObject(string name)
@@ -143,8 +138,6 @@ public class Transform : Component
 
 public class MonoBehaviour : Component
 {
-    internal bool started;
-
     internal void Call(string methodName, params object[] args) =>
         GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(this, args);
 
@@ -171,11 +164,10 @@ public static class Time
 
 public static class Input
 {
-    internal static Dictionary<string, float> axes = new();
+    // Set by the host, in place of a keyboard.
+    public static Dictionary<string, float> axes = new();
 
     public static float GetAxis(string axisName) => axes.GetValueOrDefault(axisName);
-
-    public static void SetAxis(string axisName, float value) => axes[axisName] = value;
 }
 
 public static class Mathf
@@ -205,11 +197,12 @@ public static class Debug
     public static void Log(object message) => Console.WriteLine(message);
 }
 
-// In place of Play mode: the host plays frames and clears the scene.
+// In place of Play mode.
 public static class PlayMode
 {
     // Invokes and coroutine waits, in the order they were asked for.
     internal static List<(MonoBehaviour owner, float due, Action run)> pending = new();
+    static HashSet<MonoBehaviour> started = new();
 
     public static void Frame(float deltaTime)
     {
@@ -219,9 +212,8 @@ public static class PlayMode
         {
             if (m.gameObject.activeSelf)
             {
-                if (!m.started)
+                if (started.Add(m))
                 {
-                    m.started = true;
                     m.Call("Start");
                 }
                 m.Call("Update");
@@ -240,6 +232,7 @@ public static class PlayMode
     {
         GameObject.all.Clear();
         pending.Clear();
+        started.Clear();
         Input.axes.Clear();
         Time.time = 0;
     }
