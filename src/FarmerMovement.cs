@@ -72,13 +72,13 @@ public class FarmerMovement : MonoBehaviour
         {
             // Instantiate a new ball prefab at the ball position
             currentBall = Instantiate(ballOnFarmer, ballPosition.position, Quaternion.identity);
-            Rigidbody ballOnFarmerRb = currentBall.GetComponent<Rigidbody>();
+            Rigidbody currentBallRb = currentBall.GetComponent<Rigidbody>();
 
             // Apply a force to the instantiated ball
-            if (ballOnFarmerRb != null)
+            if (currentBallRb != null)
             {
                 // add gravity to new ball
-                ballOnFarmerRb.useGravity = true;
+                currentBallRb.useGravity = true;
                 // The float overload includes both ends, so with the defaults the impulse is
                 // between 5 and 10.
                 float throwForce = Random.Range(minThrowForce, maxThrowForce);
@@ -86,7 +86,7 @@ public class FarmerMovement : MonoBehaviour
                 // Mirrors any downward component upward and keeps x and z, so a y of -0.6 becomes
                 // 0.6.
                 randomThrowDirection.y = Mathf.Abs(randomThrowDirection.y);  // Ensures the ball doesn't go underground
-                ballOnFarmerRb.AddForce(randomThrowDirection * throwForce, ForceMode.Impulse);
+                currentBallRb.AddForce(randomThrowDirection * throwForce, ForceMode.Impulse);
             }
 
             // Disable the original ball
